@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ItemActionText : MonoBehaviour
+{
+	public int setId;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SurgeryTable : MonoBehaviour 
+{
+	void Start()
+	{
+	}
+	
+	void Update()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Talkie : MonoBehaviour 
+{
+	void Start()
+	{
+	}
+	
+	void Update()
+	{
+	}
+}
