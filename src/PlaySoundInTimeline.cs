@@ -38,7 +38,7 @@ public class PlaySoundInTimeline : MonoBehaviour {
 					name = audios[i].name + "_EN";
 				}
 				else if (TextDictionary.currentLanguage == 0) {
-					name = audios[i].name;
+					name = audios[i].name.Replace("_EN", string.Empty);
 				}
 
 				var audioExsist = Resources.Load("sound/voiceover/" + name) as AudioClip;
