@@ -466,7 +466,7 @@ public static class Example
 	}
 
 	// An object to look at: its renderer and collider.
-	static GameObject Thing(string name, float x)
+	public static GameObject Thing(string name, float x)
 	{
 		GameObject go = Make(name, x, 1.5f, 5f);
 		go.AddComponent<MeshRenderer>();

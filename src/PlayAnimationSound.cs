@@ -19,7 +19,7 @@ public class PlayAnimationSound : MonoBehaviour {
 		
 		AudioSources[audioSourceNum].clip = audios[num];
 
-		AudioSources[audioSourceNum].GetComponent<AudioSource>().Play();
+		AudioSources[audioSourceNum].Play();
 	}
 	
 }

@@ -18,7 +18,7 @@ public class PlayTargetSound : MonoBehaviour {
 		if (other.tag == "Player" && targetSound != null && isCollider) {
 			targetSound.GetComponent<PlaySound>().PlayOnEvent();
 			if(!isLooping) {
-				GetComponent<PlaySound>().enabled = false;
+				GetComponent<PlayTargetSound>().enabled = false;
 			}
 		}
 	}

@@ -14,15 +14,21 @@ static class Play
 {
 	static StringWriter speaker = new StringWriter();
 
-	// What the loudspeaker and the logs said since the run began.
+	// What the loudspeaker, the logs and the errors said since the run began.
 	public static string Heard
 	{
 		get { return speaker.ToString(); }
 	}
 
-	public static void Menu()
+	static void Listen()
 	{
 		Console.SetOut(speaker = new StringWriter());
+		Console.SetError(speaker);
+	}
+
+	public static void Menu()
+	{
+		Listen();
 		Example.Register();
 		Engine.LoadScene("menu");
 		Engine.Frame();
@@ -35,14 +41,28 @@ static class Play
 		Do("click NewGameButton", "wait 0.1");
 	}
 
-	// A few objects loaded as a scene, after one frame.
-	public static void Layout(Action build)
+	// A few objects loaded as a scene, after one frame; an empty main scene follows it.
+	public static void Layout(Action build, string scene = "layout")
 	{
-		Console.SetOut(speaker = new StringWriter());
+		Listen();
 		Engine.Reset();
-		Engine.AddScene("layout", build);
-		Engine.LoadScene("layout");
+		Engine.AddScene(scene, build);
+		Engine.AddScene("main", () => { });
+		Engine.LoadScene(scene);
 		Engine.Frame();
+	}
+
+	// The settings object, the hero and the GUI of the example.
+	public static void Base()
+	{
+		Example.Settings();
+		Example.Hero();
+		Example.Gui();
+	}
+
+	public static int Count(string heard)
+	{
+		return Heard.Split('\n').Count(line => line.Contains(heard));
 	}
 
 	public static void Do(params string[] lines)
