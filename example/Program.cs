@@ -221,8 +221,8 @@ public static class Example
 		Button("CreditsButton", mainMenu, 12, menu.ShowCredits);
 		Button("QuitButton", mainMenu, 13, menu.QuitGame);
 		GameObject settingsPanel = Ui("Settings", canvas.transform);
-		Button("CzechButton", settingsPanel, 18, () => texts.SwitchLanguage(0));
-		Button("EnglishButton", settingsPanel, 18, () => texts.SwitchLanguage(1));
+		Button("CzechButton", settingsPanel, 25, () => texts.SwitchLanguage(0));
+		Button("EnglishButton", settingsPanel, 26, () => texts.SwitchLanguage(1));
 		Button("SettingsBackButton", settingsPanel, 14, menu.ShowMainMenu);
 		GameObject credits = Ui("Credits", canvas.transform);
 		Button("CreditsBackButton", credits, 14, menu.ShowMainMenu);
@@ -345,7 +345,7 @@ public static class Example
 		menuCanvas.AddComponent<Canvas>();
 		InGameMenu menu = menuCanvas.AddComponent<InGameMenu>();
 		GameObject controlPanel = Ui("ControlPanel", menuCanvas.transform);
-		Button("ResumeButton", controlPanel, 15, control.canvasClose);
+		Button("ResumeButton", controlPanel, 24, control.canvasClose);
 		Button("OptionsButton", controlPanel, 11, () => control.subPanelSwitcher(1));
 		Button("BackToMenuButton", controlPanel, 14, menu.BackToMenu);
 		Button("QuitGameButton", controlPanel, 13, menu.QuitApplication);

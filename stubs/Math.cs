@@ -45,12 +45,12 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public float magnitude
+		internal float magnitude
 		{
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
 		}
 
-		public Vector3 normalized
+		internal Vector3 normalized
 		{
 			get { return magnitude > 0f ? this / magnitude : this; }
 		}
@@ -108,7 +108,7 @@ namespace UnityEngine
 			this.w = w;
 		}
 
-		public static Quaternion AngleAxis(float degrees, Vector3 axis)
+		internal static Quaternion AngleAxis(float degrees, Vector3 axis)
 		{
 			double half = degrees * Math.PI / 360.0;
 			Vector3 v = axis.normalized * (float)Math.Sin(half);

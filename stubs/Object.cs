@@ -104,10 +104,6 @@ namespace UnityEngine
 			get { return this; }
 		}
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name, params Type[] types) : this(name, false, types.Contains(typeof(RectTransform)))
 		{
 			foreach (Type type in types.Where(t => t != typeof(RectTransform)))
