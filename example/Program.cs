@@ -102,10 +102,15 @@ public static class Example
 		Engine.Frame();
 	}
 
-	// An object by name, the active one first.
+	// An object by name, the active one first; null when there is none.
+	public static GameObject Find(string name)
+	{
+		return Engine.Objects.Where(go => go.name == name).OrderBy(go => go.activeInHierarchy ? 0 : 1).FirstOrDefault();
+	}
+
 	static GameObject Named(string name)
 	{
-		GameObject found = Engine.Objects.Where(go => go.name == name).OrderBy(go => go.activeInHierarchy ? 0 : 1).FirstOrDefault();
+		GameObject found = Find(name);
 		if (found == null)
 		{
 			throw new ArgumentException("no object " + name);
@@ -155,7 +160,7 @@ public static class Example
 	// An object's state and its components, or the static values of a type.
 	static void Show(string name)
 	{
-		GameObject go = Engine.Objects.Where(o => o.name == name).OrderBy(o => o.activeInHierarchy ? 0 : 1).FirstOrDefault();
+		GameObject go = Find(name);
 		if (go != null)
 		{
 			Console.WriteLine(go.name + (go.activeInHierarchy ? " (active)" : " (inactive)") + ", tag " + go.tag);

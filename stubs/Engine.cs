@@ -52,7 +52,7 @@ namespace UnityEngine
 			Cursor.visible = true;
 			Application.loadedLevelName = string.Empty;
 			Resources.cache.Clear();
-			foreach (Type type in AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).Where(t => t.IsSubclassOf(typeof(MonoBehaviour))))
+			foreach (Type type in Types().Where(t => t.IsSubclassOf(typeof(MonoBehaviour))))
 			{
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral && !f.IsInitOnly))
 				{
@@ -262,6 +262,12 @@ namespace UnityEngine
 					Send(script, "OnEnable", null);
 				}
 			}
+		}
+
+		// The types of the program: the engine's, the game's and the host's.
+		internal static IEnumerable<Type> Types()
+		{
+			return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes());
 		}
 
 		static List<MonoBehaviour> Scripts()

@@ -159,7 +159,7 @@ namespace UnityEngine
 					GameObject prefab = new GameObject(Path.GetFileName(path), true);
 					foreach (string line in File.ReadAllLines(file).Where(l => l.Trim().Length > 0))
 					{
-						prefab.Attach((Component)Activator.CreateInstance(AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == line.Trim() && t.IsSubclassOf(typeof(Component)))));
+						prefab.Attach((Component)Activator.CreateInstance(Engine.Types().First(t => t.Name == line.Trim() && t.IsSubclassOf(typeof(Component)))));
 					}
 					asset = prefab;
 					break;

@@ -75,7 +75,7 @@ static class Play
 
 	public static GameObject Named(string name)
 	{
-		return Engine.Objects.Where(o => o.name == name).OrderBy(o => o.activeInHierarchy ? 0 : 1).FirstOrDefault();
+		return Example.Find(name);
 	}
 
 	public static T Get<T>(string name)
