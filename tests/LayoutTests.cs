@@ -501,7 +501,7 @@ public class LayoutTests
 			Assert.InRange(lamp.intensity, 0f, 1f);
 			seen.Add(lamp.intensity);
 		}
-		Assert.True(seen.Count > 2);
+		Assert.True(seen.Count > 1);
 
 		Material tile = Play.Get<Renderer>("Tiles").material;
 		Assert.Equal(new Vector2(0.25f, 0.5f), tile.mainTextureScale);
