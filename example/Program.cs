@@ -432,7 +432,7 @@ public static class Example
 		map.AddComponent<HoverItem>();
 
 		GameObject door = Thing("Door", 6f);
-		Box(door, 1f, 2f, 0.2f);
+		door.GetComponent<BoxCollider>().size = new Vector3(1f, 2f, 0.2f);
 		Opener(door, "isOpen", 100, 101, "door_open", "door_close", "door_locked");
 		Condition key = door.AddComponent<Condition>();
 		key.requiredInventoryItem = true;

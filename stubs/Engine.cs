@@ -119,7 +119,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.deltaTime = frameTime * Time.timeScale;
-			foreach (MonoBehaviour script in Scripts().Where(s => s.enabled && !s.started))
+			foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
 			{
 				if (script.enabled && !script.destroyed && script.gameObject.activeInHierarchy)
 				{
