@@ -100,7 +100,7 @@ public class ConditionActions : MonoBehaviour {
                 GetComponent<Animator>().SetBool(AnimationCompletedName, true);
             }
 		}
-		if (PlaySound && FailSound != null && repeatAnimation)
+		if (PlaySound && SuccessSound != null && repeatAnimation)
 		{
 			GameObject player = GameObject.FindWithTag ("Player");
 			player.GetComponent<SoundControl>().PlayActionSound(SuccessSound);

@@ -98,5 +98,6 @@ public class MovingSound : MonoBehaviour {
 	
 	void updateSound() {
 		isMoving = false;
+		isRunning = false;
 	}
 }

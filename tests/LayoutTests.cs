@@ -142,6 +142,7 @@ public class LayoutTests
 		Assert.Contains("Player: chest_fail", Play.Heard);
 		Assert.False(chestAnimator.GetBool("open"));
 
+		Play.Get<ConditionActions>("Chest").FailSound = null;
 		GiveKey();
 		Click("Chest");
 		Assert.True(Play.Get<InventoryCondition>("Chest").isSuccess());
@@ -157,6 +158,7 @@ public class LayoutTests
 		Click("Chest");
 		Assert.True(chestAnimator.GetBool("open"));
 		Assert.False(chestAnimator.GetBool("shut"));
+		Assert.Equal(3, Play.Count("Player: chest_ok"));
 
 		Assert.False(Play.Get<TargetsCondition>("Panel").success);
 		Play.Do("enter Corridor", "wait 0.04");
@@ -427,6 +429,9 @@ public class LayoutTests
 		Play.Named("Player").transform.position = new Vector3(40f, 0.05f, 0f);
 		Play.Do("axis Vertical 0", "wait 0.1", "axis Vertical 1", "wait 0.1");
 		Assert.Contains("Player: carpet_walk", Play.Heard);
+		Play.Named("Player").transform.position = new Vector3(0f, 0.05f, 0f);
+		Play.Do("wait 0.1");
+		Assert.Equal(2, Play.Count("Player: step_run"));
 	}
 
 	[Fact]
