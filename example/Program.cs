@@ -173,7 +173,7 @@ public static class Example
 			}
 			return;
 		}
-		Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.Name == name);
+		Type type = Engine.Types().FirstOrDefault(t => t.Name == name);
 		if (type == null)
 		{
 			Console.WriteLine("[?] nothing named " + name);

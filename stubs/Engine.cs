@@ -265,7 +265,7 @@ namespace UnityEngine
 		}
 
 		// The types of the program: the engine's, the game's and the host's.
-		internal static IEnumerable<Type> Types()
+		public static IEnumerable<Type> Types()
 		{
 			return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes());
 		}

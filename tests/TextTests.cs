@@ -12,9 +12,7 @@ public class TextTests
 	{
 		Play.Layout(() =>
 		{
-			Example.Settings();
-			Example.Hero();
-			Example.Gui();
+			Play.Base();
 			GameObject label = new GameObject("Label", typeof(RectTransform));
 			label.AddComponent<Text>();
 			label.AddComponent<GuiText>().guiMessageId = 10;
