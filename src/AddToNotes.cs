@@ -35,11 +35,11 @@ public class AddToNotes : MonoBehaviour
         if (other.tag == "Player" && isCollider)
         {
             inventory.AddNote(noteId);
+            if (takeSound != null)
+            {
+                inventory.PlayInventorySound(takeSound);
+            }
+            Destroy(gameObject);
         }
-        if (takeSound != null)
-        {
-            inventory.PlayInventorySound(takeSound);
-        }
-        Destroy(gameObject);
     }
 }

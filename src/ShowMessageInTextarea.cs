@@ -33,15 +33,15 @@ public class ShowMessageInTextarea : MonoBehaviour {
 		if(other.tag == "Player") {
 
 			ShowMessage();
-		}
 
-		//sound
-		if(takeSound != null) {
-			inventory.PlayInventorySound(takeSound);
-		}
+			//sound
+			if(takeSound != null) {
+				inventory.PlayInventorySound(takeSound);
+			}
 
-		//destroy all the object
-		Destroy (gameObject);
+			//destroy all the object
+			Destroy (gameObject);
+		}
 	}
 
 	public enum MessageTypes {

@@ -76,7 +76,7 @@ public class ExampleTests
 	public void TakingANote()
 	{
 		Play.Game();
-		Play.Do("look Letter", "press mouse 0");
+		Play.Do("enter Letter", "look Letter", "press mouse 0");
 		Inventory inventory = Play.Get<Inventory>("Player");
 		Assert.Equal(new[] { 0 }, inventory.notes);
 		Assert.Null(Play.Get<AddToNotes>("Letter"));

@@ -457,6 +457,8 @@ public class LayoutTests
 		Assert.Equal(string.Empty, Message);
 		Assert.Equal(1f, TextMessage.messageTextArea.color.a);
 
+		Engine.Enter(Play.Named("Story"), Play.Named("Sign"));
+		Assert.NotNull(Play.Named("Sign"));
 		Play.Do("enter Sign");
 		Assert.Equal("Načítání...", Message);
 		Assert.Null(Play.Named("Sign"));
