@@ -96,7 +96,13 @@ public class InventoryMenu : MonoBehaviour
             //add listener to itemButton and pass item description into itemDescription panel
             Button itemButton = inventoryItemButtons[i].gameObject.GetComponent<Button>();
             
+            itemButton.onClick.RemoveAllListeners();
             itemButton.onClick.AddListener(() => { UpdateItemDescription(itemObject.image, itemObject.name, itemObject.description); });
+        }
+
+        for (int i = inventory.heroInventory.Count; i < inventoryItemButtons.Count; i++)
+        {
+            inventoryItemButtons[i].SetActive(false);
         }
 
         if (inventory.heroInventory.Count > 0)

@@ -82,6 +82,7 @@ public class NotesMenu : MonoBehaviour
             Button itemButton = noteItemButtons[i].GetComponent<Button>();
 
             int noteIndex = i;
+            itemButton.onClick.RemoveAllListeners();
             itemButton.onClick.AddListener(() => { UpdateNoteDescription(noteIndex, noteObject.name, noteObject.description, noteObject.hint); });
         }
 
@@ -89,8 +90,11 @@ public class NotesMenu : MonoBehaviour
         {
             NoteText noteObject = TextDictionary.getNoteText(inventory.notes[inventory.notes.Count - 1]);
             UpdateNoteDescription(inventory.notes.Count - 1, noteObject.name, noteObject.description, noteObject.hint);
-            Text noteSlotName = noteItemButtons[inventory.notes.Count - 1].GetComponentInChildren<Text>();
-            noteSlotName.fontStyle = FontStyle.Bold;
+            if (inventory.notes.Count <= noteItemButtons.Count)
+            {
+                Text noteSlotName = noteItemButtons[inventory.notes.Count - 1].GetComponentInChildren<Text>();
+                noteSlotName.fontStyle = FontStyle.Bold;
+            }
         }
     }
 

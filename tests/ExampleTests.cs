@@ -117,6 +117,9 @@ public class ExampleTests
 		Play.Do("click InventorySlot2");
 		Assert.Equal("Svítilna", Play.Text("ItemDetailTitle"));
 		Assert.Equal("flashlight", Play.Get<Image>("ItemDetailImage").sprite.name);
+		Play.Do("press i", "look Door", "press mouse 0", "press i");
+		Assert.Equal("Svítilna", Play.Named("InventorySlot1").GetComponentInChildren<Text>().text);
+		Assert.False(Play.Named("InventorySlot2").activeSelf);
 	}
 
 	[Fact]
@@ -138,6 +141,9 @@ public class ExampleTests
 		Play.Do("click NoteSlot1");
 		Assert.Equal("Dopis", Play.Text("NoteTitle"));
 		Assert.Equal(0, Play.Get<NotesMenu>("NotesPanel").lastNote);
+		Play.Do("press n", "call Player AddNote 0", "call Player AddNote 0", "call Player AddNote 1", "press n");
+		Assert.Equal("Deník", Play.Text("NoteTitle"));
+		Assert.DoesNotContain("[error]", Play.Heard);
 	}
 
 	[Fact]
