@@ -16,7 +16,7 @@ public class CoffeMachineAnim : MonoBehaviour {
 	void Update () {
 		if (targetCondition != null)
 		{
-			if (targetCondition.GetComponent<Condition>().isSuccess() == true)
+			if (targetCondition.GetComponent<Condition>().success == true)
 			{
 				GetComponent<HoverItem>().enabled = true;
 			}

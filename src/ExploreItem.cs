@@ -31,6 +31,7 @@ public class ExploreItem : MonoBehaviour
         }
 
         ingameGui = GameObject.FindGameObjectWithTag("inGameGui");
+        GroundDistance = GetComponent<Collider>().bounds.extents.y;
     }
     void Update()
     {

@@ -46,7 +46,7 @@ public class PlayAnimation : MonoBehaviour
     //    Останавливает все анимации на этом объекте
     public void StopAnimation()
     {
-        anim.StopPlayback();
+        anim.enabled = false;
     }
 
     //============================================================================================

@@ -226,14 +226,16 @@ public class TextDictionary : MonoBehaviour {
 	public static itemInfo getItemInfo(int itemId)
 	{
 		itemInfo item = new itemInfo(0,string.Empty,string.Empty,string.Empty,string.Empty,string.Empty);
-		itemsDict.TryGetValue(itemId,out item);
+		if(itemsDict.TryGetValue(itemId,out itemInfo found))
+			item = found;
 		return item;
 	}
 	
 	public static NoteText getNoteText(int itemId)
 	{
 		NoteText note = new NoteText(0,string.Empty,string.Empty,string.Empty);
-		notesDict.TryGetValue(itemId,out note);
+		if(notesDict.TryGetValue(itemId,out NoteText found))
+			note = found;
 		return note;
 	}
 }

@@ -79,11 +79,6 @@ namespace UnityEngine
 			state = stateName;
 		}
 
-		public void StopPlayback()
-		{
-			state = "stopped";
-		}
-
 		public override string ToString()
 		{
 			return "state " + state + "; " + string.Join(", ", parameters.Select(p => p.Key + " " + p.Value));

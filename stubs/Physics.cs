@@ -6,14 +6,28 @@ using System;
 
 namespace UnityEngine
 {
+	public struct Bounds
+	{
+		public Vector3 extents;
+	}
+
 	public class Collider : Behaviour
 	{
+		public virtual Bounds bounds
+		{
+			get { return new Bounds(); }
+		}
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = new Vector3(1f, 1f, 1f);
+
+		public override Bounds bounds
+		{
+			get { return new Bounds { extents = size / 2f }; }
+		}
 	}
 
 	public enum CollisionDetectionMode

@@ -65,7 +65,7 @@ public class TextTests
 			new[] { book.name, book.description, book.text, book.thumbnail, book.image });
 		NoteText note = TextDictionary.getNoteText(1);
 		Assert.Equal(new[] { "Deník", "Kód od trezoru znám jen já.", "Podívej se do knihy." }, new[] { note.name, note.description, note.hint });
-		Assert.Null(TextDictionary.getItemInfo(99));
+		Assert.Equal(string.Empty, TextDictionary.getItemInfo(99).name);
 		Assert.Equal("Stará mapa na zdi", TextDictionary.getTestMessage(110));
 		Assert.Equal(string.Empty, TextDictionary.getTestMessage(999));
 		Assert.Null(TextDictionary.getGuiMessage(999));
