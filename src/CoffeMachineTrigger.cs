@@ -6,10 +6,6 @@ using UnityEngine;
 
 public class CoffeMachineTrigger : MonoBehaviour
 {
-    public CoffeMachineTrigger()
-    {
-    }
-
     //------------------------------
     //--------- Settings -----------
     //------------------------------

@@ -6,10 +6,6 @@ using UnityEngine;
 
 public class DDOGui : MonoBehaviour
 {
-	public DDOGui()
-	{
-	}
-
     private static bool isDDOGui = false;
 
     void Awake(){

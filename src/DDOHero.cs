@@ -9,8 +9,6 @@ public class DDOHero : MonoBehaviour
     private static bool isHeroCreated = false;
 	private GameObject[] hero;
 
-	public DDOHero ()
-	{}
 	//------------------
 	// start
 	void Start()

@@ -6,9 +6,6 @@ using UnityEngine;
 
 public class DDOMainscene : MonoBehaviour
 {
-	public DDOMainscene ()
-	{}
-	
 	private static bool isDDOMainScene = false;
 	
 	void Awake(){

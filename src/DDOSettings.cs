@@ -5,9 +5,6 @@ using UnityEngine;
 
 public class DDOSettings : MonoBehaviour
 {
-	public DDOSettings ()
-	{}
-
 	private static bool isSettingsCreated = false;
    
 	void Awake(){

@@ -6,9 +6,6 @@ using UnityEngine;
 
 public class DDOUnderground : MonoBehaviour
 {
-	public DDOUnderground ()
-	{}
-
 	private static bool isDDOUnderground = false;
 	
 	void Awake(){
