@@ -135,10 +135,10 @@ public class ExploreItem : MonoBehaviour
 
             if (infoText != string.Empty)
             {
-                Transform itemInfoSfira = ingameGui.transform.Find("ItemTextGui");
-                Transform itemSwitcherSfira = ingameGui.transform.Find("itemTitleSwitcher");
-                itemInfoSfira.GetComponentInChildren<Text>().text = infoText;
-                itemSwitcherSfira.gameObject.SetActive(true);
+                Transform itemTextGui = ingameGui.transform.Find("ItemTextGui");
+                Transform itemTitleSwitcher = ingameGui.transform.Find("itemTitleSwitcher");
+                itemTextGui.GetComponentInChildren<Text>().text = infoText;
+                itemTitleSwitcher.gameObject.SetActive(true);
             }
         }
            
@@ -146,8 +146,8 @@ public class ExploreItem : MonoBehaviour
 
     void hideTitlesSwitcher()
     {
-        Transform itemSwitcherSfira = ingameGui.transform.Find("itemTitleSwitcher");
-        itemSwitcherSfira.gameObject.SetActive(false);
+        Transform itemTitleSwitcher = ingameGui.transform.Find("itemTitleSwitcher");
+        itemTitleSwitcher.gameObject.SetActive(false);
     }
 
     void ItemTextGuiShow()
@@ -159,18 +159,17 @@ public class ExploreItem : MonoBehaviour
 
             if (infoText != string.Empty)
             {
-                Transform itemInfoSfira = ingameGui.transform.Find("ItemTextGui");
-                Transform itemSwitcherSfira = ingameGui.transform.Find("itemTitleSwitcher");
-                itemInfoSfira.GetComponentInChildren<Text>().text = infoText;
+                Transform itemTextGui = ingameGui.transform.Find("ItemTextGui");
+                itemTextGui.GetComponentInChildren<Text>().text = infoText;
             }
         }
     }
 
     void ItemTextGuiHide()
     {
-        Transform itemInfoSfira = ingameGui.transform.Find("ItemTextGui");
-        itemInfoSfira.GetComponentInChildren<GuiTextScroll>().RevertText();
-        itemInfoSfira.gameObject.SetActive(false);
+        Transform itemTextGui = ingameGui.transform.Find("ItemTextGui");
+        itemTextGui.GetComponentInChildren<GuiTextScroll>().RevertText();
+        itemTextGui.gameObject.SetActive(false);
     }
 
     void RemoveRigidbody()

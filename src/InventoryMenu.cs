@@ -22,28 +22,28 @@ public class InventoryMenu : MonoBehaviour
         inventory = hero.GetComponent<Inventory>();
 
         //basic info for item
-        Transform[] basicSfrs = gameObject.GetComponentsInChildren<Transform>();
+        Transform[] childTransforms = gameObject.GetComponentsInChildren<Transform>();
 
-        foreach (Transform sfr in basicSfrs)
+        foreach (Transform child in childTransforms)
         {
-            if (sfr.name == "ItemDetailImage")
+            if (child.name == "ItemDetailImage")
             {
-                itemDetailImage = sfr.GetComponent<Image>();     
+                itemDetailImage = child.GetComponent<Image>();     
             }
 
-            if (sfr.name == "ItemDetailTitle")
+            if (child.name == "ItemDetailTitle")
             {
-                itemDetailTitle = sfr.GetComponent<Text>();
+                itemDetailTitle = child.GetComponent<Text>();
             }
 
-            if (sfr.name == "ItemDetailDescription")
+            if (child.name == "ItemDetailDescription")
             {
-                itemDetailDescription = sfr.GetComponent<Text>();
+                itemDetailDescription = child.GetComponent<Text>();
             }
 
-            if (sfr.name == "Placeholder")
+            if (child.name == "Placeholder")
             {
-                placeholder = sfr.GetComponent<Text>();
+                placeholder = child.GetComponent<Text>();
             }
         }
 

@@ -21,23 +21,23 @@ public class NotesMenu : MonoBehaviour
         hero = GameObject.FindGameObjectWithTag("Player");
         inventory = hero.GetComponent<Inventory>();
 
-        Transform[] basicSfrs = gameObject.GetComponentsInChildren<Transform>();
+        Transform[] childTransforms = gameObject.GetComponentsInChildren<Transform>();
 
-        foreach (Transform sfr in basicSfrs)
+        foreach (Transform child in childTransforms)
         {
-            if (sfr.name == "NoteTitle")
+            if (child.name == "NoteTitle")
             {
-                noteDetailTitle = sfr.GetComponent<Text>();
+                noteDetailTitle = child.GetComponent<Text>();
             }
 
-            if (sfr.name == "NoteDescription")
+            if (child.name == "NoteDescription")
             {
-                noteDetailDescription = sfr.GetComponent<Text>();
+                noteDetailDescription = child.GetComponent<Text>();
             }
 
-            if (sfr.name == "NoteHint")
+            if (child.name == "NoteHint")
             {
-                noteDetailHint = sfr.GetComponent<Text>();
+                noteDetailHint = child.GetComponent<Text>();
             }
         }
 
