@@ -32,9 +32,8 @@ public class MenuScript : MonoBehaviour
     {
 	    if(Application.isLoadingLevel)
         {
-            float xScale = loadingBar.sizeDelta.x;
-            float yScale = loadingBarStatus.progress * 150f;
-            loadingBar.sizeDelta = new Vector2(yScale, loadingBar.sizeDelta.y);
+            float barWidth = loadingBarStatus.progress * 150f;
+            loadingBar.sizeDelta = new Vector2(barWidth, loadingBar.sizeDelta.y);
         }
 	}
 

@@ -36,14 +36,13 @@ public class TextDictionary : MonoBehaviour {
 	
 	public static void parseXmlData()
 	{
-		TextAsset txt = new TextAsset();
 		// Resources.Load takes a path relative to a Resources folder, without extension; language
 		// 1, for example, loads Texts/xmlEnglish.
-		txt = (TextAsset)Resources.Load("Texts/" + languageFiles[currentLanguage]);
+		TextAsset txt = (TextAsset)Resources.Load("Texts/" + languageFiles[currentLanguage]);
 		
 		//load xml file
 		XmlDocument d = new XmlDocument();
-		d.LoadXml(txt.text.ToString());
+		d.LoadXml(txt.text);
 		
 		// The dictionaries are emptied first because Add throws on a key already present, so the
 		// previous language's ids would collide.
@@ -129,7 +128,7 @@ public class TextDictionary : MonoBehaviour {
 		
 		// Scene components are refreshed only after every dictionary is rebuilt, so whatever they
 		// read from here is already in the new language.
-		GuiText[] gui = FindObjectsOfType<GuiText>() as GuiText[];
+		GuiText[] gui = FindObjectsOfType<GuiText>();
 		foreach (GuiText guiItem in gui)
 		{
 			guiItem.LoadText();
@@ -137,14 +136,14 @@ public class TextDictionary : MonoBehaviour {
 		gui = null;
 		
 		//textury
-		TextureSwitcher[] images = FindObjectsOfType<TextureSwitcher>() as TextureSwitcher[];
+		TextureSwitcher[] images = FindObjectsOfType<TextureSwitcher>();
 		foreach (TextureSwitcher item in images)
 		{
 			item.LoadTexture();
 		}
 		images = null;
 		
-		PlaySoundInTimeline[] voices = FindObjectsOfType<PlaySoundInTimeline>() as PlaySoundInTimeline[];
+		PlaySoundInTimeline[] voices = FindObjectsOfType<PlaySoundInTimeline>();
 		foreach (PlaySoundInTimeline item in voices)
 		{
 			item.SwitchVoiceLanguage();
