@@ -30,7 +30,7 @@ public class PlaySoundInTimeline : MonoBehaviour {
 
 	}
 
-	//call in rat belljavelin
+	//called by TextDictionary after each language change
 	public void SwitchVoiceLanguage() {
 		for (int i = 0; i < audios.Length; i++) {
 			if (audios[i] != null) {

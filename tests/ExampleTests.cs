@@ -1,5 +1,5 @@
 /*
- * The jobs played from the example's menu, underground and main scenes, through typed commands.
+ * The game played from the example's menu, underground and main scenes, through typed commands.
  */
 using System.Linq;
 using UnityEngine;

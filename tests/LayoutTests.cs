@@ -1,5 +1,5 @@
 /*
- * The designer components, jobs 18 to 25, each run in a layout of a few objects with the example's
+ * The designer components, each run in a layout of a few objects with the example's
  * hero, GUI and settings object.
  */
 using System.Collections.Generic;

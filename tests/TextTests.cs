@@ -1,5 +1,5 @@
 /*
- * Job 2, texts and language, in a layout of a label, a language texture, a voice in a timeline and
+ * Texts and language, in a layout of a label, a language texture, a voice in a timeline and
  * the hero and GUI of the example; then the rules of the text getters.
  */
 using UnityEngine;
