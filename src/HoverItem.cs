@@ -36,8 +36,8 @@ public class HoverItem : MonoBehaviour
 		if(gameObject.GetComponent<ItemId>() != null) {
 			title.transform.rotation = playerCamera.transform.rotation;
 
-			ItemId itemInfo = gameObject.GetComponent<ItemId>();
-            itemInfo itemInfoSet = TextDictionary.getItemInfo(itemInfo.setId);
+			ItemId item = gameObject.GetComponent<ItemId>();
+            itemInfo itemInfoSet = TextDictionary.getItemInfo(item.setId);
 			
 			isMessageVisible = true;
 			title.GetComponent<TextMesh>().text = itemInfoSet.name;
@@ -45,8 +45,8 @@ public class HoverItem : MonoBehaviour
 		} else if(gameObject.GetComponent<ItemActionText>() != null) {
 			title.transform.rotation = playerCamera.transform.rotation;
 
-			ItemActionText itemInfo = gameObject.GetComponent<ItemActionText>();
-			string actionText = TextDictionary.getTestMessage(itemInfo.setId);
+			ItemActionText actionItem = gameObject.GetComponent<ItemActionText>();
+			string actionText = TextDictionary.getTestMessage(actionItem.setId);
 
 			isMessageVisible = true;
 			title.GetComponent<TextMesh>().text = actionText;
